@@ -282,8 +282,8 @@ public class Jobs : IDisposable
         Assert.Equal(0.89f, promo.color.a, 3);
         Frames(100);
         Assert.Equal(-0.11f, promo.color.a, 3);
-        Frames(50);
-        Assert.Equal(0.4f, promo.color.a, 3);
+        Frames(30);
+        Assert.Equal(0.2f, promo.color.a, 3);
         Input.Tap(600, 300);
         Frames(1);
         Assert.DoesNotContain("open URL", log.ToString());
