@@ -238,7 +238,6 @@ public class TextMesh : Component
 
 public class GUIText : Behaviour
 {
-    public string text;
     public int fontSize;
 }
 
