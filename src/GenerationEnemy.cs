@@ -23,9 +23,9 @@ public class GenerationEnemy : MonoBehaviour {
         timer++;
         if (timer > interval)
         {
-            int enNum = (int)(Random.value * enemys.Length);
+            int enNum = Random.Range(0, enemys.Length);
             float angle = Random.value * 3.14f * 2;
-            GameObject enemy = (GameObject)Instantiate(enemys[enNum], new Vector3(Mathf.Sin(angle) * radius, 1, Mathf.Cos(angle) * radius), new Quaternion(0, 0, 0, 0));
+            GameObject enemy = (GameObject)Instantiate(enemys[enNum], new Vector3(Mathf.Sin(angle) * radius, 1, Mathf.Cos(angle) * radius), Quaternion.identity);
             timer = 0;
             interval *= reduce;
         }

@@ -31,14 +31,17 @@ public class Parser : MonoBehaviour {
         {
             //parsering 
             html = www.text;
-            html = html.Substring(html.IndexOf(id) + id.Length + 3);
+            // A failed download, or a reply without the id or the end marker after it, is left unread.
+            int start = html.IndexOf(id);
+            if (start < 0 || html.IndexOf("&amp;&amp;", start) < start + id.Length + 3) { doneParam = true; return; }
+            html = html.Substring(start + id.Length + 3);
             html = html.Substring(0, html.IndexOf("&amp;&amp;"));
 
             // Empty fields are dropped, so a blank field shifts every later index. param[0] is the
             // promo link, param[1] the image URL, and vp_FPSPlayer reads param[2] to param[4] as
             // integers.
             param = html.Split(new string[] { "||" }, System.StringSplitOptions.RemoveEmptyEntries);
-            wwwImage = new WWW(param[1]);
+            if (param.Length > 1) wwwImage = new WWW(param[1]);
 
             
 	        
@@ -74,7 +77,7 @@ public class Parser : MonoBehaviour {
         if (GUI.Button(new Rect(showRect.x * Screen.width, showRect.y * Screen.height, showRect.width * Screen.width, showRect.height * Screen.width), string.Empty, stylebackground))
         {
             // Only absolute http or https links are opened.
-            if (IsWebUrl(param[0]))
+            if (param != null && param.Length > 0 && IsWebUrl(param[0]))
             {
                 Application.OpenURL( param[0]);
             }

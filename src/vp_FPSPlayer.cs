@@ -42,6 +42,7 @@ public class vp_FPSPlayer : MonoBehaviour
     {
         timer++;
         if (timer2 < 1001) timer2++;
+        if (parser.param == null) return;
         // Needs parser.param to hold at least five numeric fields. After 1000 steps, the banner is
         // shown again when param[4] is positive.
         if ((timer2 > 1000) && (!showBanner) && (int.Parse(parser.param[4])>0))
@@ -67,7 +68,7 @@ public class vp_FPSPlayer : MonoBehaviour
 
     public void Damage(float damage)
     {
-
+        if (m_Health <= 0) return;
         damage1.GetComponent<damage>().getDamage();
         m_Health -= damage;
         Debug.Log("Health = " + m_Health); 
@@ -81,7 +82,7 @@ public class vp_FPSPlayer : MonoBehaviour
 
 
             // param[3] above zero enables the death interstitial.
-            if ((int.Parse(parser.param[3]) > 0) )
+            if (parser.param != null && (int.Parse(parser.param[3]) > 0) )
             {
 
                  AdMobUnityPlugin.StartInterstitial(ADmob.keyInterstitial);

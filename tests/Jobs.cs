@@ -11,7 +11,7 @@ using Xunit;
 public class Jobs : IDisposable
 {
     readonly StringWriter log = new StringWriter();
-    readonly TextWriter console = Console.Out;
+    readonly TextWriter console = Console.Out, errors = Console.Error;
     readonly int memory = SystemInfo.systemMemorySize;
 
     public Jobs()
@@ -24,6 +24,7 @@ public class Jobs : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        Console.SetError(errors);
         SystemInfo.systemMemorySize = memory;
         Screen.width = 1280;
         Screen.height = 720;
@@ -220,6 +221,19 @@ public class Jobs : IDisposable
         Input.Tap(100, 600);
         Frames(1);
         Assert.Equal(opened, Lines("open URL " + link));
+    }
+
+    [Fact]
+    public void AMissingSettingsPageIsLeftUnreadWithoutErrors()
+    {
+        Console.SetError(log);
+        Levels.Start(1, new Uri(Path.Combine(Path.GetTempPath(), "no-settings.html")).AbsoluteUri, "params");
+        for (int i = 0; i < 100; i++)
+        {
+            Engine.Frame();
+            Thread.Sleep(5);
+        }
+        Assert.Equal("ad banner SMART_BANNER at middle,bottom", log.ToString().Trim());
     }
 
     [Fact]

@@ -16,6 +16,7 @@ public struct Quaternion
 {
     public float x, y, z, w;
     public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+    public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 }
 
 public struct Color
@@ -43,6 +44,8 @@ public static class Random
 {
     static System.Random source = new System.Random();
     public static float value => (float)source.NextDouble();
+    /// <summary>From min up to, not including, max.</summary>
+    public static int Range(int min, int max) => source.Next(min, max);
 }
 
 public static class Time
