@@ -7,7 +7,7 @@ public class menu_lvl : MonoBehaviour {
     public GameObject menus;
 
     private int level;
-    private bool aster = true;
+    private bool menuHidden = true;
 
 	// Use this for initialization
 	void Start () {
@@ -30,7 +30,7 @@ public class menu_lvl : MonoBehaviour {
         {
             menus.SetActive(true);
             Time.timeScale = 0.0f;
-            aster = false;
+            menuHidden = false;
 
         }
         // Escape only opens the menu. It never closes it.
@@ -38,7 +38,7 @@ public class menu_lvl : MonoBehaviour {
         {
             menus.SetActive(true);
             Time.timeScale = 0.0f;
-            aster = false;
+            menuHidden = false;
         }
 	}
 
@@ -58,17 +58,17 @@ public class menu_lvl : MonoBehaviour {
         // Toggles the pause menu during play only. After the round ends, the button does nothing.
         if ((GUI.Button(new Rect(_x, _y, w, h), "MENU", skin)) && (!Score.isEnd))
         {
-            if (aster)
+            if (menuHidden)
             {
                 menus.SetActive(true);
                 Time.timeScale = 0.0f;
-                aster = false;
+                menuHidden = false;
             }
             else
             {
                 menus.SetActive(false);
                 Time.timeScale = 1.0f;
-                aster = true;
+                menuHidden = true;
             }
 
         }
