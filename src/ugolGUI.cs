@@ -4,7 +4,7 @@ public class ugolGUI : MonoBehaviour
 {
 
    
-    int koef = -1;
+    int direction = -1;
     public int timer;
     public int interval = 100;
 
@@ -36,7 +36,7 @@ public class ugolGUI : MonoBehaviour
         timer++;
         Color col = gameObject.GetComponent<GUITexture>().color;
        
-        if (koef > 0)
+        if (direction > 0)
             gameObject.GetComponent<GUITexture>().color = new Color(col.r, col.g, col.b, (1.0f * (timer - 10)) / interval);
         else
             gameObject.GetComponent<GUITexture>().color = new Color(col.r, col.g, col.b, (1.0f * (interval - timer - 10)) / interval);
@@ -44,7 +44,7 @@ public class ugolGUI : MonoBehaviour
          
         if (timer > interval)
         {
-            koef = -koef;
+            direction = -direction;
             timer = 0;
         }
     }
