@@ -3,7 +3,7 @@ using UnityEngine;
 public class damage : MonoBehaviour
 {
     private GUITexture gtex;
-    private float cl = 0;
+    private float alpha = 0;
     public float maxInt = 0.4f;
     public float stepInt = 0.01f;
 
@@ -19,11 +19,11 @@ public class damage : MonoBehaviour
     void Update()
     {
         // Fades from maxInt to zero in maxInt/stepInt frames, e.g. 0.4/0.01 gives 40.
-        if (cl > 0)
+        if (alpha > 0)
         {
-            cl = cl - stepInt;
+            alpha = alpha - stepInt;
             Color col = gtex.color;
-            col.a = cl;
+            col.a = alpha;
             gtex.color = col;
         }
     }
@@ -32,6 +32,6 @@ public class damage : MonoBehaviour
     /// </summary>
     public void getDamage()
     {
-        cl = maxInt;
+        alpha = maxInt;
     }
 }
