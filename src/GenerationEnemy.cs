@@ -25,7 +25,7 @@ public class GenerationEnemy : MonoBehaviour {
         {
             int enNum = Random.Range(0, enemys.Length);
             float angle = Random.value * 3.14f * 2;
-            GameObject enemy = (GameObject)Instantiate(enemys[enNum], new Vector3(Mathf.Sin(angle) * radius, 1, Mathf.Cos(angle) * radius), Quaternion.identity);
+            Instantiate(enemys[enNum], new Vector3(Mathf.Sin(angle) * radius, 1, Mathf.Cos(angle) * radius), Quaternion.identity);
             timer = 0;
             interval *= reduce;
         }
