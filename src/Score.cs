@@ -86,7 +86,6 @@ public class Score : MonoBehaviour {
         style.fontSize = (int)(Screen.height * 0.04f);
         float _x = Screen.width * 0.02f;
         float _y = Screen.height * 0.02f;
-        float w = Screen.width * 0.22f;
         float h = Screen.height * 0.15f;
         // timer/50 shows whole seconds left, assuming 50 physics steps per second.
         GUI.Label(new Rect(_x, _y / 2, Screen.width* 0.25f, h), "Best Score: " + getBestScore().ToString() + "\nScore: " + getScore().ToString() + "\nTimer: " + (timer/50).ToString(), style); 
